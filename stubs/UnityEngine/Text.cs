@@ -1,0 +1,7 @@
+// Stands in for the Unity engine's UI text.
+namespace UnityEngine.UI {
+
+	public class Text : Behaviour {
+		public string text;
+	}
+}
