@@ -23,7 +23,7 @@ public class ImageToObjectChanger : MonoBehaviour {
 			// spawns at the world origin.
 			Ray InputRay = Camera.main.ScreenPointToRay (new Vector3(Screen.width/2,Screen.height/2,0));
 			if (Physics.Raycast(InputRay, out hit, 500.0f)){
-				if (hit.collider.gameObject.name == "BakcGround")
+				if (hit.collider.gameObject.name == "BackGround")
 					point = hit.point;
 			}
 			

@@ -64,6 +64,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void AFigureSpawnsWhereTheScreenCentreRayMeetsTheBackGround () {
+		StartGame ();
+		Vector3 centre = Game.OnScreen (Manager.currentFigure.transform);
+		Assert.Equal (Screen.width / 2, centre.x);
+		Assert.Equal (Screen.height / 2, centre.y);
+	}
+
+	[Fact]
 	public void TracingTheOpenFigureWins () {
 		StartGame ();
 		Trace ("1", "2", "3");
