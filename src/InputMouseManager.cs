@@ -177,11 +177,10 @@ public class InputMouseManager : MonoBehaviour {
 				//если уже есть первый элемект то уже делаем проверки
 				if (firstPassedItem != string.Empty) {
 					//если фигуру мы не кликнули и первый элемент - 1 или наоборот и мы попали в 1 то выиграли
-					if (!currentCircled &&
-					    (int.Parse (hit.collider.gameObject.name) == maxCount && firstPassedItem == "1")) {
+					if (!currentCircled) {
 						if (int.Parse (hit.collider.gameObject.name) == maxCount && firstPassedItem == "1") {
 							Win ();
-						} else if (int.Parse(hit.collider.gameObject.name) == 0 && firstPassedItem == maxCount.ToString()){
+						} else if (int.Parse(hit.collider.gameObject.name) == 1 && firstPassedItem == maxCount.ToString()){
 							Win ();
 						}
 					}

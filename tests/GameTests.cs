@@ -84,6 +84,13 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TracingTheOpenFigureBackWins () {
+		StartGame ();
+		Trace ("3", "2", "1");
+		Assert.Equal (1, Manager.score);
+	}
+
+	[Fact]
 	public void TracingTheClosedFigureRoundToItsFirstMarkerWins () {
 		StartGame ();
 		ClosedFigure ();
