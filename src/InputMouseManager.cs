@@ -47,10 +47,9 @@ public class InputMouseManager : MonoBehaviour {
 		currentCircled = value;
 	}
 
-	// Раз в физикадельный тик будем смотреть срабатывал ли рэйкаст
-	void FixedUpdate () {
-		// Space toggles a full freeze. While timeScale is 0, FixedUpdate stops running, so this
-		// branch cannot unfreeze from here.
+	// Space toggles a full freeze. Update runs every frame, whatever timeScale is, so Space also
+	// unfreezes.
+	void Update () {
 		if (Input.GetKeyDown (KeyCode.Space)) {
 			if (Time.timeScale == 0){
 				Time.timeScale =1f;
@@ -59,6 +58,10 @@ public class InputMouseManager : MonoBehaviour {
 				Time.timeScale = 0f;
 			}
 		}
+	}
+
+	// Раз в физикадельный тик будем смотреть срабатывал ли рэйкаст
+	void FixedUpdate () {
 		//Если мы еще не закончили то будем отсчитывать время
 		if (!win && !death && !paused) {
 			//Если вдруг время закончилось то проиграли

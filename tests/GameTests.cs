@@ -122,6 +122,18 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void SpaceFreezesAndSpaceAgainRunsOn () {
+		StartGame ();
+		Game.Do ("space");
+		float timeLeft = Manager.timeLeft;
+		Game.Do ("wait 1");
+		Assert.Equal (timeLeft, Manager.timeLeft);
+		Game.Do ("space");
+		Game.Do ("wait 0.5");
+		Assert.True (Manager.timeLeft < timeLeft);
+	}
+
+	[Fact]
 	public void AgainReloadsLevelOneWithTheScoreAtZero () {
 		StartGame ();
 		Trace ("1", "2", "3");
