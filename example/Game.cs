@@ -130,8 +130,10 @@ public static class Game {
 		string shown = "placeholder";
 		if (figure.GetComponent<ImageToObjectChanger> () == null) {
 			shown = "markers";
-			for (int i = 0; i < figure.childCount; i++)
-				shown += " " + figure.GetChild (i).gameObject.name + " (" + OnScreen (figure.GetChild (i)).x + ", " + OnScreen (figure.GetChild (i)).y + ")";
+			for (int i = 0; i < figure.childCount; i++) {
+				Vector3 marker = OnScreen (figure.GetChild (i));
+				shown += " " + figure.GetChild (i).gameObject.name + " (" + marker.x + ", " + marker.y + ")";
+			}
 		}
 		string lose = manager.LoseMenu.activeSelf ? ", LoseMenu: score " + manager.LoseMenu.GetComponent<WinMenuChanger> ().scoreText.text : "";
 		return "level 1, timer " + manager.timer.text + ", score " + manager.score + lose + ", figure: " + shown + ", trail " + trail.positionCount;

@@ -61,13 +61,14 @@ namespace UnityEngine {
 		public static bool Raycast (Ray ray, out RaycastHit hit, float maxDistance) {
 			hit = new RaycastHit ();
 			foreach (GameObject o in GameObject.scene) {
+				Collider collider = o.GetComponent<Collider> ();
 				Vector3 centre = o.transform.position, size = o.transform.localScale;
 				float distance = centre.z - size.z / 2 - ray.origin.z;
-				if (o.GetComponent<Collider> () != null && o.activeInHierarchy
+				if (collider != null && o.activeInHierarchy
 				    && Math.Abs (ray.origin.x - centre.x) <= size.x / 2 && Math.Abs (ray.origin.y - centre.y) <= size.y / 2
 				    && distance >= 0 && distance <= maxDistance) {
 					maxDistance = distance;
-					hit.collider = o.GetComponent<Collider> ();
+					hit.collider = collider;
 					hit.point = ray.origin + new Vector3 (0, 0, distance);
 				}
 			}
