@@ -28,6 +28,7 @@ public static class Game {
 		Application.levels [0] = () => menu = new GameObject ("Menu").AddComponent<startNewGame> ();
 		Application.levels [1] = Level1;
 		Input.SetKey (KeyCode.Mouse0, false);
+		Application.targetFrameRate = 50;
 		Application.LoadLevel (0);
 		Application.RunFrame ();
 	}
@@ -105,7 +106,10 @@ public static class Game {
 			Input.SetKey (KeyCode.Space, false);
 			break;
 		case "wait":
-			frames = (int)System.Math.Round (float.Parse (words [1]) / Time.fixedDeltaTime);
+			frames = (int)System.Math.Round (float.Parse (words [1]) * Application.targetFrameRate);
+			break;
+		case "fps":
+			Application.targetFrameRate = int.Parse (words [1]);
 			break;
 		case "again":
 			if (Application.loadedLevel == 1 && manager.LoseMenu.activeSelf)

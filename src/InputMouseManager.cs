@@ -48,7 +48,7 @@ public class InputMouseManager : MonoBehaviour {
 	}
 
 	// Space toggles a full freeze. Update runs every frame, whatever timeScale is, so Space also
-	// unfreezes.
+	// unfreezes, and the release, which lasts one frame, is never missed between physics ticks.
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.Space)) {
 			if (Time.timeScale == 0){
@@ -58,6 +58,9 @@ public class InputMouseManager : MonoBehaviour {
 				Time.timeScale = 0f;
 			}
 		}
+		//если мышку отжали и мы не выйграли - проиграли
+		if (Input.GetKeyUp (KeyCode.Mouse0) && !win && !death && !paused && Time.timeScale > 0)
+			Lose();
 	}
 
 	// Раз в физикадельный тик будем смотреть срабатывал ли рэйкаст
@@ -82,9 +85,6 @@ public class InputMouseManager : MonoBehaviour {
 			if (Input.GetKey (KeyCode.Mouse0)) {
 				MakeRay();
 			}
-			//если мышку отжали и мы не выйграли - проиграли
-			if (Input.GetKeyUp (KeyCode.Mouse0) && !win)
-				Lose();
 		}
 	}
 
@@ -181,9 +181,9 @@ public class InputMouseManager : MonoBehaviour {
 				if (firstPassedItem != string.Empty) {
 					//если фигуру мы не кликнули и первый элемент - 1 или наоборот и мы попали в 1 то выиграли
 					if (!currentCircled) {
-						if (int.Parse (hit.collider.gameObject.name) == maxCount && firstPassedItem == "1") {
+						if (int.Parse (hit.collider.gameObject.name) == maxCount && firstPassedItem == "1" && currentItemPassed == (maxCount - 1).ToString()) {
 							Win ();
-						} else if (int.Parse(hit.collider.gameObject.name) == 1 && firstPassedItem == maxCount.ToString()){
+						} else if (int.Parse(hit.collider.gameObject.name) == 1 && firstPassedItem == maxCount.ToString() && currentItemPassed == "2"){
 							Win ();
 						}
 					}
@@ -192,7 +192,8 @@ public class InputMouseManager : MonoBehaviour {
 					else if (firstPassedItem != string.Empty && 
 					         anotherItem && 
 					         firstPassedItem == hit.collider.gameObject.name && 
-					         currentCircled) {
+					         currentCircled &&
+					         (maxCount + (increasing ? 1 : -1) * (int.Parse(hit.collider.gameObject.name) - int.Parse(currentItemPassed))) % maxCount == 1) {
 						Win ();
 					}
 					//если увеличиваемся 
@@ -231,8 +232,9 @@ public class InputMouseManager : MonoBehaviour {
 						}
 	                 
 					}
-					// The direction is fixed by the second distinct marker touched; later hits
-					// must follow it.
+					// The direction is fixed by the first marker touched next to the first one (on a
+					// closed figure the last and the first are next to each other); later hits must
+					// follow it.
 					if(!increasing && !descreasing){
 						//если больше
 						int checkVar = 0;
@@ -240,12 +242,15 @@ public class InputMouseManager : MonoBehaviour {
 							Debug.Log("hit "+hit.collider.gameObject.name+", first: "+firstPassedItem);
 							//проверяем разницу каждый раз
 							checkVar = int.Parse(currentItemPassed) - int.Parse(hit.collider.gameObject.name);
-							//если между пройденым элементом и между следующим есть разница больше 0 то идем вниз
-							if (checkVar > 0){
+							// On a closed figure the step between the last marker and the first runs the other way.
+							if (currentCircled && (checkVar == maxCount - 1 || checkVar == 1 - maxCount))
+								checkVar = checkVar > 0 ? -1 : 1;
+							//если между пройденым элементом и между следующим есть разница 1 то идем вниз
+							if (checkVar == 1){
 								descreasing = true;			
 								anotherItem = true;
 								currentItemPassed = hit.collider.gameObject.name;
-							} else if (checkVar < 0){//если между пройденым элементом и между следующим есть разница меньше 0 то идем вверх
+							} else if (checkVar == -1){//если между пройденым элементом и между следующим есть разница -1 то идем вверх
 								increasing = true;
 								anotherItem = true;
 								currentItemPassed = hit.collider.gameObject.name;

@@ -74,6 +74,8 @@ public class GameTests {
 	[Fact]
 	public void TracingTheOpenFigureWins () {
 		StartGame ();
+		Trace ("1", "3");
+		Assert.Equal (0, Manager.score);
 		Trace ("1", "2", "3");
 		Assert.Equal (1, Manager.score);
 		Assert.Equal (3.8f, Manager.timeLeft, 4);
@@ -97,6 +99,10 @@ public class GameTests {
 		int score = Manager.score;
 		Trace ("1", "2", "3", "4", "1");
 		Assert.Equal (score + 1, Manager.score);
+		ClosedFigure ();
+		score = Manager.score;
+		Trace ("1", "4", "3", "2", "1");
+		Assert.Equal (score + 1, Manager.score);
 	}
 
 	[Fact]
@@ -105,11 +111,22 @@ public class GameTests {
 		ClosedFigure ();
 		Trace ("1", "2", "4");
 		AssertLost ();
-		Game.Do ("again");
-		Game.Do ("wait 1");
-		Trace ("1");
-		Game.Do ("up");
-		AssertLost ();
+		foreach (string[] names in new[] { new[] { "1", "2", "1" }, new[] { "1", "3", "4", "1" } }) {
+			Game.Do ("again");
+			Game.Do ("wait 1");
+			ClosedFigure ();
+			Trace (names);
+			AssertLost ();
+		}
+		// At 100 frames a second, every other frame has no physics tick; the release comes on one.
+		foreach (string fps in new[] { "50", "100" }) {
+			Game.Do ("again");
+			Game.Do ("fps " + fps);
+			Game.Do ("wait 1");
+			Trace ("1");
+			Game.Do ("up");
+			AssertLost ();
+		}
 	}
 
 	[Fact]

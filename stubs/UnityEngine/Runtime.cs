@@ -71,8 +71,9 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static Dictionary<int, Action> levels = new Dictionary<int, Action> ();
-		public static int loadedLevel = -1;
+		public static int loadedLevel = -1, targetFrameRate = 50;
 		static int pendingLevel = -1;
+		static float fixedTimeOwed;
 
 		public static void LoadLevel (int index) {
 			pendingLevel = index;
@@ -80,7 +81,8 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// One frame: a pending level replaces the scene, Start runs once for each behaviour, then
-		/// FixedUpdate while time runs, then Update; last the keys roll over.
+		/// FixedUpdate once for each fixed step of scaled time due, then Update; last the keys roll
+		/// over.
 		/// </summary>
 		public static void RunFrame () {
 			if (pendingLevel >= 0) {
@@ -90,8 +92,8 @@ namespace UnityEngine {
 				levels [loadedLevel] ();
 			}
 			Run ("Start", false);
-			if (Time.timeScale > 0) {
-				Time.time += Time.fixedDeltaTime * Time.timeScale;
+			for (fixedTimeOwed += Time.timeScale / targetFrameRate; fixedTimeOwed >= Time.fixedDeltaTime; fixedTimeOwed -= Time.fixedDeltaTime) {
+				Time.time += Time.fixedDeltaTime;
 				Run ("FixedUpdate", true);
 			}
 			Run ("Update", true);
