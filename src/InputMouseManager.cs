@@ -152,7 +152,7 @@ public class InputMouseManager : MonoBehaviour {
 	//функция создания новой рандомной фигуры
 	void CreateNewFigure () {
 		//рандомно выбираем номер фигуры
-		int itemToGenerateCount = (int)Random.Range (0, figureCount + 1);
+		int itemToGenerateCount = Random.Range (0, figureCount + 1);
 		Debug.Log (itemToGenerateCount + " to generate");
 		//ссылаемся на это как элемент игрового мира
 		currentFigure = Instantiate(Resources.Load(partPrefab+itemToGenerateCount.ToString()),
