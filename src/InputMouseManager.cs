@@ -101,7 +101,7 @@ public class InputMouseManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The order matters: AnnulateData resets the win flag straight after it is set, and
+	/// The order matters: ResetData resets the win flag straight after it is set, and
 	/// CreateNewFigure then replaces the destroyed figure.
 	/// </summary>
 	void Win(){
@@ -113,7 +113,7 @@ public class InputMouseManager : MonoBehaviour {
 		//говорим что выиграли
 		win = true;
 		//обнуляем данные
-		AnnulateData ();
+		ResetData ();
 		//создаем новую фигуру
 		WinStart ();
 	}
@@ -129,7 +129,7 @@ public class InputMouseManager : MonoBehaviour {
 	}
 
 	//обнуляем данные в методе
-	void AnnulateData(){
+	void ResetData(){
 		win  = false;
 		death = false; 
 		anotherItem = false;
@@ -237,20 +237,20 @@ public class InputMouseManager : MonoBehaviour {
 					// follow it.
 					if(!increasing && !descreasing){
 						//если больше
-						int checkVar = 0;
+						int difference = 0;
 						if (hit.collider.gameObject.name != "BackGround" && firstPassedItem != string.Empty){
 							Debug.Log("hit "+hit.collider.gameObject.name+", first: "+firstPassedItem);
 							//проверяем разницу каждый раз
-							checkVar = int.Parse(currentItemPassed) - int.Parse(hit.collider.gameObject.name);
+							difference = int.Parse(currentItemPassed) - int.Parse(hit.collider.gameObject.name);
 							// On a closed figure the step between the last marker and the first runs the other way.
-							if (currentCircled && (checkVar == maxCount - 1 || checkVar == 1 - maxCount))
-								checkVar = checkVar > 0 ? -1 : 1;
+							if (currentCircled && (difference == maxCount - 1 || difference == 1 - maxCount))
+								difference = difference > 0 ? -1 : 1;
 							//если между пройденым элементом и между следующим есть разница 1 то идем вниз
-							if (checkVar == 1){
+							if (difference == 1){
 								descreasing = true;			
 								anotherItem = true;
 								currentItemPassed = hit.collider.gameObject.name;
-							} else if (checkVar == -1){//если между пройденым элементом и между следующим есть разница -1 то идем вверх
+							} else if (difference == -1){//если между пройденым элементом и между следующим есть разница -1 то идем вверх
 								increasing = true;
 								anotherItem = true;
 								currentItemPassed = hit.collider.gameObject.name;
