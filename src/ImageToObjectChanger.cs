@@ -29,10 +29,10 @@ public class ImageToObjectChanger : MonoBehaviour {
 			
 			// Hands the spawned figure to the manager and resumes the countdown, then removes this
 			// placeholder so it spawns only once.
-			GameObject t = Instantiate (Figure, point, transform.rotation)as GameObject;
+			GameObject newFigure = Instantiate (Figure, point, transform.rotation)as GameObject;
 			InputMouseManager manager = GameObject.FindGameObjectWithTag ("Manager").GetComponent<InputMouseManager> ();
 			manager.UnPause ();
-			manager.MakeCurrent (t);
+			manager.MakeCurrent (newFigure);
 			Destroy (gameObject);
 		}
 	}
